@@ -54,4 +54,13 @@ namespace BelmeZa.Console.Annotations
 
     public string FormatParameterName { get; private set; }
   }
+
+  /// <summary>
+  /// Indicates that the marked symbol is used implicitly (e.g. called by the engine through
+  /// reflection), so it must not be reported as unused
+  /// </summary>
+  [AttributeUsage(AttributeTargets.All)]
+  public sealed class UsedImplicitlyAttribute : Attribute
+  {
+  }
 }
