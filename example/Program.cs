@@ -1,5 +1,6 @@
-// Does the host's part, as a game would: publishes log events, starts the console screen and runs
-// frames on the stand-in engine, clicking now and then, and prints what each frame drew.
+// Does the host's part, as a game would: publishes log events, starts the error alert and the
+// console screen, runs frames on the stand-in engine, clicking now and then, and prints what each
+// frame drew.
 using System;
 using System.Linq;
 using BelmeZa;
@@ -38,8 +39,11 @@ Publish(LevelIndices.Info, "Game.Audio", "Music started");
 Publish(LevelIndices.Warn, "Game.Physics", "Slow frame: 40 ms");
 Publish(LevelIndices.Error, "Game.Net", "Connection lost");
 
+ConsolePlusAlert.ActivateAlertError(true);
+RunFrame("error alert");
+
 ConsolePlusScreen.ActivateDebuggerDevice(true);
-RunFrame("console opened, history replayed");
+RunFrame("console opened, history replayed; the alert hides behind it");
 
 Publish(LevelIndices.Fatal, "Game.Save", "Save file is corrupt");
 StandInEngine.Click("Options");
