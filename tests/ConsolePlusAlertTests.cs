@@ -1,4 +1,3 @@
-using System;
 using BelmeZa;
 using UnityEngine;
 using Xunit;
@@ -7,8 +6,6 @@ namespace ConsolePlus.Tests
 {
     public class ConsolePlusAlertTests : OverlayTests
     {
-        private static readonly string NL = Environment.NewLine;
-
         [Fact]
         public void KeepsOnlyErrorAndFatalEventsAndShowsTheFirst()
         {

@@ -6,14 +6,6 @@ namespace ConsolePlus.Tests
 {
     public class ConsolePlusRenderingTests
     {
-        private static ConsolePlusEvent NewEventWithTwoFrames()
-        {
-            var lLocation = new LocationInfo(2) { ClassName = "Player", MethodName = "Jump", FileName = "Player.cs", LineNumber = "42" };
-            lLocation.StackFrames[0] = new StackFrameItem { ClassName = "Player", MethodName = "Jump", FileName = "Player.cs", LineNumber = "42" };
-            lLocation.StackFrames[1] = new StackFrameItem { ClassName = "Game", MethodName = "Tick", FileName = "Game.cs", LineNumber = "7" };
-            return new ConsolePlusEvent { LocationInformation = lLocation };
-        }
-
         [Theory]
         [InlineData(true, true, "[in Player.Jump() (Player.cs:42)] ")]
         [InlineData(true, false, "[in Player.Jump()] ")]
@@ -22,7 +14,7 @@ namespace ConsolePlus.Tests
         public void LocationInfoShowsThePartsItsFlagsAskFor(bool aShowClassAndMethodNames, bool aShowFileNameAndLineNumber, string aExpected)
         {
             var lOutput = new StringBuilder();
-            ConsolePlusRendering.RenderLocationInfo(lOutput, NewEventWithTwoFrames(), aShowClassAndMethodNames, aShowFileNameAndLineNumber);
+            ConsolePlusRendering.RenderLocationInfo(lOutput, OverlayTests.NewEvent(LevelIndices.Error, "error"), aShowClassAndMethodNames, aShowFileNameAndLineNumber);
             Assert.Equal(aExpected, lOutput.ToString());
         }
 
@@ -30,7 +22,7 @@ namespace ConsolePlus.Tests
         public void StackFramesTakeOneTabIndentedLineEach()
         {
             var lOutput = new StringBuilder();
-            ConsolePlusRendering.RenderStackFrames(lOutput, NewEventWithTwoFrames());
+            ConsolePlusRendering.RenderStackFrames(lOutput, OverlayTests.NewEvent(LevelIndices.Error, "error"));
             Assert.Equal("\n\tPlayer.Jump (Player.cs:42)\n\tGame.Tick (Game.cs:7)", lOutput.ToString().Replace("\r\n", "\n"));
         }
     }

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using BelmeZa;
 using UnityEngine;
@@ -8,8 +7,6 @@ namespace ConsolePlus.Tests
 {
     public class ConsolePlusScreenTests : OverlayTests
     {
-        private static readonly string NL = Environment.NewLine;
-
         private static void Open()
         {
             ConsolePlusScreen.ActivateDebuggerDevice(true);

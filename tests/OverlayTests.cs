@@ -26,15 +26,17 @@ namespace ConsolePlus.Tests
             ConsolePlusScreen.FocusLastEntry = true;
         }
 
+        protected static readonly string NL = Environment.NewLine;
+
         /// <summary>
-        /// Publishes an event located at Player.Jump, called from Game.Tick.
+        /// An event located at Player.Jump, called from Game.Tick.
         /// </summary>
-        protected static void Publish(LevelIndices aLevel, string aMessage)
+        internal static ConsolePlusEvent NewEvent(LevelIndices aLevel, string aMessage)
         {
             var lLocation = new LocationInfo(2) { ClassName = "Player", MethodName = "Jump", FileName = "Player.cs", LineNumber = "42" };
             lLocation.StackFrames[0] = new StackFrameItem { ClassName = "Player", MethodName = "Jump", FileName = "Player.cs", LineNumber = "42" };
             lLocation.StackFrames[1] = new StackFrameItem { ClassName = "Game", MethodName = "Tick", FileName = "Game.cs", LineNumber = "7" };
-            Log4NetListener.PublishLoggingEvent(null, new ConsolePlusEvent
+            return new ConsolePlusEvent
             {
                 LevelIndex = aLevel,
                 LoggerName = "Game",
@@ -43,7 +45,12 @@ namespace ConsolePlus.Tests
                 RenderedMessage = aMessage,
                 LaidOutMessage = "laid out " + aMessage,
                 LocationInformation = lLocation
-            });
+            };
+        }
+
+        protected static void Publish(LevelIndices aLevel, string aMessage)
+        {
+            Log4NetListener.PublishLoggingEvent(null, NewEvent(aLevel, aMessage));
         }
 
         /// <summary>

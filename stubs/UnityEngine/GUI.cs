@@ -55,16 +55,17 @@ namespace UnityEngine
         public GUIStyle window = new GUIStyle();
     }
 
+    /// <summary>
+    /// With no renderer, the image is not kept.
+    /// </summary>
     public class GUIContent
     {
         public GUIContent(string aText, Texture aImage)
         {
             text = aText;
-            image = aImage;
         }
 
-        public string text { get; set; }
-        public Texture image { get; set; }
+        public string text { get; private set; }
     }
 
     public sealed class GUILayoutOption
