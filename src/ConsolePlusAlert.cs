@@ -16,12 +16,12 @@ namespace BelmeZa
         private const float TIME_DISPLAY = 10;
 
         /// <summary>
-        /// These sizes are read from the screen once, when the component is created, and do not
+        /// These sizes are read from the screen once, when the component awakes, and do not
         /// follow later resolution changes.
         /// </summary>
-        private readonly float m_SizeButton = Screen.height * 0.1f;
-        private readonly float m_SizePanelLogWidth = Screen.width; // Nake sure user can't chance screen resolution
-        private readonly float m_SizePanelLogHeight = Screen.height * 0.3f; // Nake sure user can't chance screen resolution
+        private float m_SizeButton;
+        private float m_SizePanelLogWidth; // Nake sure user can't chance screen resolution
+        private float m_SizePanelLogHeight; // Nake sure user can't chance screen resolution
 
         public static Color ColorAlertText
         {
@@ -55,6 +55,11 @@ namespace BelmeZa
         /// </summary>
         protected override void Init()
         {
+            // The engine forbids reading the screen from a field initializer, so it is read here.
+            m_SizeButton = Screen.height * 0.1f;
+            m_SizePanelLogWidth = Screen.width;
+            m_SizePanelLogHeight = Screen.height * 0.3f;
+
             // Subscribe before replaying the history, so nothing logged after this point is
             // missed.
             Log4NetListener.SubscribeToLoggingEvents(OnNewLoggingEvent);
@@ -90,6 +95,7 @@ namespace BelmeZa
             Log4NetListener.UnsubscribeFromLoggingEvents(OnNewLoggingEvent);
             m_Logs.Clear();
             m_Logs = null;
+            DestroyImmediate(m_ErrorIcon);
 
             base.OnDestroy();
         }
@@ -162,7 +168,8 @@ namespace BelmeZa
                     if (!m_KeepDisplay)
                     {
                         // The countdown button shows the remaining seconds, for example 10 - 3.25
-                        // gives "6.8". Pressing it pins the panel.
+                        // gives "6.8". Pressing it pins the panel; the Console button takes its
+                        // place from the next frame, as this frame's layout was made without it.
                         var currTimeAlert = TIME_DISPLAY - m_CurrentTime;
                         var textTimeAlert = currTimeAlert.ToString("0.0");
 
@@ -171,8 +178,7 @@ namespace BelmeZa
                             m_KeepDisplay = true;
                         }
                     }
-
-                    if (m_KeepDisplay)
+                    else
                     {
                         if (GUILayout.Button("Console", GUILayout.Width(m_SizeButton), GUILayout.Height(m_SizeButton)))
                         {

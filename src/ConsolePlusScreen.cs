@@ -183,13 +183,12 @@ namespace BelmeZa
 
     private Texture2D[] m_LabelBackgrounds;
 
-    private Rect m_OptionsWindowRect = new Rect(Screen.width * 0.05f, Screen.height * 0.05f, Screen.width * 0.9f,
-                                                Screen.height * 0.9f);
+    private Rect m_OptionsWindowRect;
 
     private Vector2 m_ConsoleOptionsScrollPos = Vector2.one;
     private Vector2 m_ConsoleScrollPos = Vector2.one;
 
-    private Rect m_ClientAreaRect = new Rect(0, 0, Screen.width * 0.9f, Screen.height * 0.85f);
+    private Rect m_ClientAreaRect;
 
     // GUIStyles
     private GUIStyle m_LogEntryLabelStyle;
@@ -469,6 +468,11 @@ namespace BelmeZa
 
     protected override void Init()
     {
+      // The engine forbids reading the screen from a field initializer, so the rects are set here.
+      m_OptionsWindowRect = new Rect(Screen.width * 0.05f, Screen.height * 0.05f, Screen.width * 0.9f,
+                                     Screen.height * 0.9f);
+      m_ClientAreaRect = new Rect(0, 0, Screen.width * 0.9f, Screen.height * 0.85f);
+
       // Subscribe before copying the history so later events arrive here, since both run on the
       // caller's thread.
       Log4NetListener.SubscribeToLoggingEvents(OnNewLoggingEvent);
@@ -500,7 +504,7 @@ namespace BelmeZa
       if (m_LabelBackgrounds != null)
       {
         for (int i = 0; i < m_LabelBackgrounds.Length; ++i)
-          m_LabelBackgrounds[i] = null;
+          DestroyImmediate(m_LabelBackgrounds[i]);
       }
       m_LabelBackgrounds = null;
 
@@ -582,7 +586,7 @@ namespace BelmeZa
               {
                 // An oversized offset, which the scroll view clamps to the bottom of its content,
                 // pinning the view to the last line.
-                m_ConsoleScrollPos = new Vector2(0f, m_ScrollPosition * 5000);
+                m_ConsoleScrollPos = new Vector2(0f, m_ScrollPosition * 5000f);
                 m_NewLine = false;
               }
 

@@ -28,15 +28,20 @@ namespace BelmeZa
     /// </summary>
     public static void PublishLoggingEvent(object aSender, ConsolePlusEvent aLoggingEvent)
     {
-      // Drops the oldest entry once the limit is reached, keeping at most MAX_HISTORY_SIZE.
-      if (mHistory.Count >= MAX_HISTORY_SIZE)
-        mHistory.Dequeue();
-      mHistory.Enqueue(aLoggingEvent);
+      // Events may be published from several threads, so the history and the subscribers are
+      // reached by one publisher at a time.
+      lock (mHistory)
+      {
+        // Drops the oldest entry once the limit is reached, keeping at most MAX_HISTORY_SIZE.
+        if (mHistory.Count >= MAX_HISTORY_SIZE)
+          mHistory.Dequeue();
+        mHistory.Enqueue(aLoggingEvent);
 
-      // A subscriber that throws stops the rest from being called, and the exception reaches the
-      // publisher.
-      if (LoggingEventNotififations != null) 
-        LoggingEventNotififations(aSender, aLoggingEvent);
+        // A subscriber that throws stops the rest from being called, and the exception reaches the
+        // publisher.
+        if (LoggingEventNotififations != null) 
+          LoggingEventNotififations(aSender, aLoggingEvent);
+      }
     }
 
     public static void SubscribeToLoggingEvents(Action<object, ConsolePlusEvent> aCallback)
@@ -53,9 +58,9 @@ namespace BelmeZa
     /// <summary>
     /// Returns a copy, so callers may walk it while new events are published.
     /// </summary>
-    public static System.Collections.Generic.ICollection<ConsolePlusEvent> GetHistory() { return mHistory.ToArray(); }
+    public static System.Collections.Generic.ICollection<ConsolePlusEvent> GetHistory() { lock (mHistory) return mHistory.ToArray(); }
 
-    public static void ClearHistory() { mHistory.Clear(); }
+    public static void ClearHistory() { lock (mHistory) mHistory.Clear(); }
 
     // this is interesting - it could be used to create more sophisticated logging console.
     // for now, this is just cute.

@@ -50,9 +50,11 @@ namespace ConsolePlus.Tests
         {
             Publish(LevelIndices.Error, "error");
             ConsolePlusAlert.ActivateAlertError(true);
-            string lCountdown = Frame()[2];
+            var lBefore = Frame();
+            string lCountdown = lBefore[2];
 
-            Frame(lCountdown);
+            // The click lands on controls laid out before the pin, so that frame draws no more.
+            Assert.Equal(lBefore.Count, Frame(lCountdown).Count);
             Assert.Equal(new[] { "1 / 1", "Close", "Console" }, Frame().GetRange(0, 3));
 
             Frame("Console");

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using BelmeZa;
 using Xunit;
 
@@ -44,6 +46,39 @@ namespace ConsolePlus.Tests
 
             Log4NetListener.ClearHistory();
             Assert.Empty(Log4NetListener.GetHistory());
+        }
+
+        [Fact]
+        public void EventsPublishedFromSeveralThreadsAreAllKeptAndHandedOn()
+        {
+            var lReceived = new List<ConsolePlusEvent>();
+            Action<object, ConsolePlusEvent> lCallback = (aSender, aEvent) => lReceived.Add(aEvent);
+
+            Log4NetListener.SubscribeToLoggingEvents(lCallback);
+            try
+            {
+                // Each publisher runs on a thread of its own, and all start at once.
+                var lStart = new Barrier(4);
+                Task.WaitAll(Enumerable.Range(0, 4).Select(aThread => Task.Factory.StartNew(() =>
+                {
+                    lStart.SignalAndWait();
+                    for (int i = 0; i < 100000; ++i)
+                    {
+                        Log4NetListener.PublishLoggingEvent(this, new ConsolePlusEvent());
+                        if (i % 100 == 0)
+                            Log4NetListener.GetHistory();
+                    }
+                }, TaskCreationOptions.LongRunning)).ToArray());
+            }
+            finally
+            {
+                Log4NetListener.UnsubscribeFromLoggingEvents(lCallback);
+            }
+
+            Assert.Equal(400000, lReceived.Count);
+            ICollection<ConsolePlusEvent> lHistory = Log4NetListener.GetHistory();
+            Assert.Equal(1024, lHistory.Count);
+            Assert.DoesNotContain(null, lHistory);
         }
 
         [Fact]

@@ -56,7 +56,7 @@ namespace UnityEngine
         }
     }
 
-    public class Texture
+    public class Texture : Object
     {
     }
 
