@@ -49,7 +49,7 @@ namespace ConsolePlus.Tests
         }
 
         [Fact]
-        public void EventsPublishedFromSeveralThreadsAreAllKeptAndHandedOn()
+        public async Task EventsPublishedFromSeveralThreadsAreAllKeptAndHandedOn()
         {
             var lReceived = new List<ConsolePlusEvent>();
             Action<object, ConsolePlusEvent> lCallback = (aSender, aEvent) => lReceived.Add(aEvent);
@@ -59,7 +59,7 @@ namespace ConsolePlus.Tests
             {
                 // Each publisher runs on a thread of its own, and all start at once.
                 var lStart = new Barrier(4);
-                Task.WaitAll(Enumerable.Range(0, 4).Select(aThread => Task.Factory.StartNew(() =>
+                await Task.WhenAll(Enumerable.Range(0, 4).Select(aThread => Task.Factory.StartNew(() =>
                 {
                     lStart.SignalAndWait();
                     for (int i = 0; i < 100000; ++i)
@@ -68,7 +68,7 @@ namespace ConsolePlus.Tests
                         if (i % 100 == 0)
                             Log4NetListener.GetHistory();
                     }
-                }, TaskCreationOptions.LongRunning)).ToArray());
+                }, TaskCreationOptions.LongRunning)));
             }
             finally
             {
