@@ -21,7 +21,7 @@ namespace BelmeZa
     private static readonly Queue<ConsolePlusEvent> mHistory = new Queue<ConsolePlusEvent>(MAX_HISTORY_SIZE);
 
     #region Observer Pattern #1 - Publish/Subscribe for Logging Events
-    private static event Action<object, ConsolePlusEvent> LoggingEventNotififations;
+    private static event Action<object, ConsolePlusEvent> LoggingEventNotifications;
     /// <summary>
     /// History is recorded even with no subscribers, so a console created later still shows earlier
     /// events.
@@ -39,19 +39,19 @@ namespace BelmeZa
 
         // A subscriber that throws stops the rest from being called, and the exception reaches the
         // publisher.
-        if (LoggingEventNotififations != null) 
-          LoggingEventNotififations(aSender, aLoggingEvent);
+        if (LoggingEventNotifications != null) 
+          LoggingEventNotifications(aSender, aLoggingEvent);
       }
     }
 
     public static void SubscribeToLoggingEvents(Action<object, ConsolePlusEvent> aCallback)
     {
-      LoggingEventNotififations += aCallback;
+      LoggingEventNotifications += aCallback;
     }
 
     public static void UnsubscribeFromLoggingEvents(Action<object, ConsolePlusEvent> aCallback)
     {
-      LoggingEventNotififations -= aCallback;
+      LoggingEventNotifications -= aCallback;
     }
     #endregion // Observer Pattern #1
 
@@ -65,21 +65,21 @@ namespace BelmeZa
     // this is interesting - it could be used to create more sophisticated logging console.
     // for now, this is just cute.
     #region Observer Pattern #2
-    private static event Action<object, string> LoggerCreationEventNotififations;
+    private static event Action<object, string> LoggerCreationEventNotifications;
     public static void PublishLoggerCreationEvent(object aSender, string aLoggerName)
     {
-      if (LoggerCreationEventNotififations != null)
-        LoggerCreationEventNotififations(aSender, aLoggerName);
+      if (LoggerCreationEventNotifications != null)
+        LoggerCreationEventNotifications(aSender, aLoggerName);
     }
 
     public static void SubscribeToLoggerHierarchyChanges(Action<object, string> aCallback)
     {
-      LoggerCreationEventNotififations += aCallback;
+      LoggerCreationEventNotifications += aCallback;
     }
 
     public static void UnsubscribeFromLoggerHierarchyChanges(Action<object, string> aCallback)
     {
-      LoggerCreationEventNotififations -= aCallback;
+      LoggerCreationEventNotifications -= aCallback;
     }
     #endregion // Observer Pattern #2
 
