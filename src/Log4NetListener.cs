@@ -58,7 +58,7 @@ namespace BelmeZa
     /// <summary>
     /// Returns a copy, so callers may walk it while new events are published.
     /// </summary>
-    public static System.Collections.Generic.ICollection<ConsolePlusEvent> GetHistory() { lock (mHistory) return mHistory.ToArray(); }
+    public static ICollection<ConsolePlusEvent> GetHistory() { lock (mHistory) return mHistory.ToArray(); }
 
     public static void ClearHistory() { lock (mHistory) mHistory.Clear(); }
 
@@ -83,13 +83,13 @@ namespace BelmeZa
     }
     #endregion // Observer Pattern #2
 
-    public static Func<object, System.Collections.Generic.IList<string>> OnGetLoggerNames;
+    public static Func<object, IList<string>> OnGetLoggerNames;
     /// <summary>
     /// Returns null when no provider is set; callers must check before use.
     /// </summary>
-    public static System.Collections.Generic.IList<string> GetCurrentLoggerNames()
+    public static IList<string> GetCurrentLoggerNames()
     {
-      System.Collections.Generic.IList<string> lCurrentLoggers = null;
+      IList<string> lCurrentLoggers = null;
       if (OnGetLoggerNames != null) 
         lCurrentLoggers = OnGetLoggerNames(null);
       return lCurrentLoggers;
