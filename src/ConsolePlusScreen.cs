@@ -716,7 +716,7 @@ namespace BelmeZa
               // that is 7*96 + 6*4 = 696.
               m_CurrentLogTextColorIndex = GUILayout.SelectionGrid(m_CurrentLogTextColorIndex,
                 m_ColorStrings,
-                7,
+                NB_COLORS,
                 m_OptionButtonStyle,
                 GUILayout.Width(NB_COLORS_F * BUTTON_WIDTH + (NB_COLORS_F - 1f) * BUTTON_MARGIN_F), GUILayout.Height(BUTTON_WIDTH));
               m_LogEntryLabelStyle.normal.textColor = m_LogTextColors[m_CurrentLogTextColorIndex];
