@@ -520,9 +520,9 @@ namespace BelmeZa
     {
       InitGuiStyles();
 
-      using (var vertical_outer = AllalorGUILayout.Vertical())
+      using (AllalorGUILayout.Vertical())
       {
-        using (var horizontal_toolbar = AllalorGUILayout.Horizontal())
+        using (AllalorGUILayout.Horizontal())
         {
           //--- SHOW / HIDE
           using (AllalorGUILayout.BackgroundColor(Color.blue))
@@ -590,7 +590,7 @@ namespace BelmeZa
                 m_NewLine = false;
               }
 
-              using (var scroll_area = AllalorGUILayout.ScrollView(ref m_ConsoleScrollPos, boxStyle,
+              using (AllalorGUILayout.ScrollView(ref m_ConsoleScrollPos, boxStyle,
                 GUILayout.Width(m_ClientAreaRect.width),
                 GUILayout.Height(m_ClientAreaRect.height)))
               {
@@ -605,7 +605,7 @@ namespace BelmeZa
               }
               break;
             case 1:
-              using (var scroll_area = AllalorGUILayout.ScrollView(ref m_ProfilerScrollPos, boxStyle,
+              using (AllalorGUILayout.ScrollView(ref m_ProfilerScrollPos, boxStyle,
                 GUILayout.Width(m_ClientAreaRect.width),
                 GUILayout.Height(m_ClientAreaRect.height)))
               {
@@ -634,7 +634,7 @@ namespace BelmeZa
       // Only the top 20 pixels, the title bar, act as a drag handle.
       GUI.DragWindow(new Rect(0, 0, m_OptionsWindowRect.width, 20));
 
-      using (var horizontal_buttons = AllalorGUILayout.Horizontal())
+      using (AllalorGUILayout.Horizontal())
       {
         using (AllalorGUILayout.BackgroundColor(Color.blue))
         {
@@ -655,15 +655,15 @@ namespace BelmeZa
         }
       }
 
-      using (var vertical_outer = AllalorGUILayout.Vertical())
+      using (AllalorGUILayout.Vertical())
       {
-        using (var scroll_area = AllalorGUILayout.ScrollView(ref m_ConsoleOptionsScrollPos))
+        using (AllalorGUILayout.ScrollView(ref m_ConsoleOptionsScrollPos))
         {
-          using (var vertical_inner = AllalorGUILayout.Vertical())
+          using (AllalorGUILayout.Vertical())
           {
             GUILayout.Label("Display Options", m_OptionsHeaderStyle);
 
-            using (var horizontal_inner = AllalorGUILayout.Horizontal())
+            using (AllalorGUILayout.Horizontal())
             {
               // Compared with the current value so rendering only repeats when the toggle is
               // clicked, not every frame.
@@ -710,7 +710,7 @@ namespace BelmeZa
 
             GUILayout.Label("Text Color", m_OptionsHeaderStyle);
 
-            using (var horizontal_inner = AllalorGUILayout.Horizontal())
+            using (AllalorGUILayout.Horizontal())
             {
               // Seven columns show every color on one row; width is 7 buttons plus 6 gaps of 4,
               // that is 7*96 + 6*4 = 696.
@@ -724,7 +724,7 @@ namespace BelmeZa
 
             GUILayout.Label("Log Level Filters", m_OptionsHeaderStyle);
 
-            using (var horizontal_inner = AllalorGUILayout.Horizontal())
+            using (AllalorGUILayout.Horizontal())
             {
               bool bRefilterLogs = false;
               // This is the shared skin style, so richText is turned on for every default button.
