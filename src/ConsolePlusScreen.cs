@@ -727,9 +727,8 @@ namespace BelmeZa
             using (AllalorGUILayout.Horizontal())
             {
               bool bRefilterLogs = false;
-              // This is the shared skin style, so richText is turned on for every default button.
-              GUIStyle lButtonStyle = GUI.skin.button;
-              lButtonStyle.richText = true;
+              // The skin's button style is shared, so richText is turned on for every default button.
+              GUI.skin.button.richText = true;
               //-[Check options in 'bulk']
               for (int i = 0; i < m_LevelLabels.Length; ++i)
               {
