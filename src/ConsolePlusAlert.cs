@@ -133,7 +133,7 @@ namespace BelmeZa
             {
                 // Stay hidden while the full console screen is open, so the two do not overlap.
                 // The timer also stops advancing while hidden.
-                if (!MonoSingleton<ConsolePlusScreen>.IsInstantiate)
+                if (!ConsolePlusScreen.IsInstantiate)
                 {
                     // The timer is only updated while the panel is drawn, so closing it freezes
                     // m_CurrentTime at or above TIME_DISPLAY.
@@ -210,7 +210,7 @@ namespace BelmeZa
         /// <param name="aEvenIfInEditor">Whether or not it should activate even in editor. </param>
         public static void ActivateAlertError(bool aActivate, bool aEvenIfInEditor = false)
         {
-            if (!MonoSingleton<ConsolePlusAlert>.IsInstantiate)
+            if (!IsInstantiate)
             {
                 if (aActivate)
                 {
@@ -224,11 +224,11 @@ namespace BelmeZa
                 }
             }
 
-            if (!aActivate && MonoSingleton<ConsolePlusAlert>.IsInstantiate)
+            if (!aActivate && IsInstantiate)
             {
                 // DestroyImmediate runs OnDestroy right away, which unsubscribes from logging in
                 // the same call.
-                DestroyImmediate(MonoSingleton<ConsolePlusAlert>.Instance.gameObject);
+                DestroyImmediate(Instance.gameObject);
             }
 
         }

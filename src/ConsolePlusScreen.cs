@@ -209,7 +209,7 @@ namespace BelmeZa
     /// </summary>
     public static void ActivateDebuggerDevice(bool aActivate, bool aEvenIfInEditor = false)
     {
-      if (MonoSingleton<ConsolePlusScreen>.IsInstantiate == false)
+      if (IsInstantiate == false)
       {
         if (aActivate == true)
         {
@@ -223,9 +223,9 @@ namespace BelmeZa
         }
       }
 
-      if (aActivate == false && MonoSingleton<ConsolePlusScreen>.IsInstantiate == true)
+      if (aActivate == false && IsInstantiate == true)
       {
-        DestroyImmediate(MonoSingleton<ConsolePlusScreen>.Instance.gameObject);
+        DestroyImmediate(Instance.gameObject);
       }
     }
 

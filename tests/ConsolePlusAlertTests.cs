@@ -58,7 +58,7 @@ namespace ConsolePlus.Tests
             Assert.Equal(new[] { "1 / 1", "Close", "Console" }, Frame().GetRange(0, 3));
 
             Frame("Console");
-            Assert.True(MonoSingleton<ConsolePlusScreen>.IsInstantiate);
+            Assert.True(ConsolePlusScreen.IsInstantiate);
             Assert.DoesNotContain("1 / 1", Frame());
         }
 
@@ -87,7 +87,7 @@ namespace ConsolePlus.Tests
 
             Publish(LevelIndices.Error, "error");
 
-            Assert.False(MonoSingleton<ConsolePlusAlert>.IsInstantiate);
+            Assert.False(ConsolePlusAlert.IsInstantiate);
             Assert.Empty(Frame());
         }
     }

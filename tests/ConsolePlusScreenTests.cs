@@ -58,7 +58,7 @@ namespace ConsolePlus.Tests
             Frame("Options");
             Frame("X", 1);
             Assert.DoesNotContain("Console Options", Frame());
-            Assert.True(MonoSingleton<ConsolePlusScreen>.IsInstantiate);
+            Assert.True(ConsolePlusScreen.IsInstantiate);
         }
 
         [Fact]
@@ -66,12 +66,12 @@ namespace ConsolePlus.Tests
         {
             Open();
             Frame("X");
-            Assert.False(MonoSingleton<ConsolePlusScreen>.IsInstantiate);
+            Assert.False(ConsolePlusScreen.IsInstantiate);
             Assert.Empty(Frame());
 
             Open();
             ConsolePlusScreen.ActivateDebuggerDevice(false);
-            Assert.False(MonoSingleton<ConsolePlusScreen>.IsInstantiate);
+            Assert.False(ConsolePlusScreen.IsInstantiate);
         }
 
         [Fact]
