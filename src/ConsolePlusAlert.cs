@@ -139,11 +139,9 @@ namespace BelmeZa
                     // m_CurrentTime at or above TIME_DISPLAY.
                     m_CurrentTime = Time.realtimeSinceStartup - m_TimeRef;
                     
-                    GUIStyle style = GUI.skin.box;
-                    GUILayout.BeginHorizontal(style, GUILayout.Height(m_SizePanelLogHeight), GUILayout.Width(m_SizePanelLogWidth));
+                    GUILayout.BeginHorizontal(GUI.skin.box, GUILayout.Height(m_SizePanelLogHeight), GUILayout.Width(m_SizePanelLogWidth));
 
-                    GUIStyle fontStyle;
-                    fontStyle = new GUIStyle()
+                    GUIStyle fontStyle = new GUIStyle()
                     {
                         fontStyle = FontStyle.Bold,
                         fontSize = 18,
