@@ -76,13 +76,11 @@ namespace BelmeZa
 
             // LoadImage resizes the texture to the image's size, so 24x24 is only the starting
             // size.
-            var iconeTexture = new Texture2D(24, 24);
+            m_ErrorIcon = new Texture2D(24, 24);
             using (var reader = new BinaryReader(iconeStream))
             {
-                iconeTexture.LoadImage(reader.ReadBytes((int)iconeStream.Length));
+                m_ErrorIcon.LoadImage(reader.ReadBytes((int)iconeStream.Length));
             }
-
-            m_ErrorIcon = iconeTexture;
 
             // Keep the alert across scene loads, so logs gathered so far are not lost.
             DontDestroyOnLoad(gameObject);
