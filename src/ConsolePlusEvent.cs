@@ -6,8 +6,8 @@ namespace BelmeZa
 {
     /// <summary>
     /// The internal representation of logging events. When an affected <see cref="ConsolePlusAppender"/>
-    /// instance is written to, a <see cref="ConsolePlusEvent"/> instance is converted into a
-    /// <see cref="LoggingEvent"/> instance.
+    /// instance is written to, a <see cref="LoggingEvent"/> instance is converted into a
+    /// <see cref="ConsolePlusEvent"/> instance.
     /// 
     /// This class is serializable.
     /// </summary>
